@@ -1,0 +1,40 @@
+using System;
+using DorvaRen.Common.Localization;
+
+namespace DorvaRen.Client.LabelComparator.Core
+{
+    /// <summary>
+    /// An oblique line shape. It adds only its category and Type name to the shared shape handling.
+    /// </summary>
+    public class CSObliqueLabelObject : CSShapeLabelObject
+    {
+        private INode parentNode = new ObliqueCategory();
+        public override INode ParentNode
+        {
+            get
+            {
+                return this.parentNode;
+            }
+        }
+       
+        public CSObliqueLabelObject(object nativeObject, int labelHeight, int labelWidth)
+            : base(Tkx.Lppa.DocObjectType.SHAPE_OBLIQUE, nativeObject, labelHeight, labelWidth)
+        {
+        }
+
+        protected override object convertProperty(string propertyName, object propertyValue)
+        {
+            // The shape conversion runs first. "Type" gets the localized oblique name only when
+            // that result equals the raw text.
+            object result = base.convertProperty(propertyName, propertyValue);
+            if (result.ToString() == propertyValue.ToString())
+            {
+                if (propertyName == "Type")
+                {
+                    result = DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Oblique;
+                }
+            }
+            return result;
+        }
+    }
+}

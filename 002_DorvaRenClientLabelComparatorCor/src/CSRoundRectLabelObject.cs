@@ -1,0 +1,41 @@
+using System;
+using DorvaRen.Common.Localization;
+
+namespace DorvaRen.Client.LabelComparator.Core
+{
+    /// <summary>
+    /// A rounded rectangle shape. It adds only its category and Type name to the shared shape
+    /// handling.
+    /// </summary>
+    public class CSRoundRectLabelObject : CSShapeLabelObject
+    {
+        private INode parentNode = new RoundRectangleCategory();
+        public override INode ParentNode
+        {
+            get
+            {
+                return this.parentNode;
+            }
+        }
+        public CSRoundRectLabelObject(object nativeObject, int labelHeight, int labelWidth)
+            : base(Tkx.Lppa.DocObjectType.SHAPE_ROUNDEDRECT, nativeObject, labelHeight, labelWidth)
+        {
+
+        }
+
+        protected override object convertProperty(string propertyName, object propertyValue)
+        {
+            // The shape conversion runs first. "Type" gets the localized rounded rectangle name
+            // only when that result equals the raw text.
+            object result = base.convertProperty(propertyName, propertyValue);
+            if (result.ToString() == propertyValue.ToString())
+            {
+                if (propertyName == "Type")
+                {
+                    result = DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.RoundRectangle;
+                }
+            }
+            return result;
+        }
+    }
+}
