@@ -28,8 +28,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         /// <summary>
         /// Same reflection lookup as the text element, with the same result: any failure gives an
-        /// empty string. The file name differs only in case, which Windows ignores when it opens
-        /// files.
+        /// empty string.
         /// </summary>
         public string Value
         {
@@ -39,7 +38,7 @@ namespace DorvaRen.Client.LabelComparator.Core
                 try
                 {
                     List<PropertyInfo> infos
-                        = new List<PropertyInfo>(Assembly.LoadFile(Path.Combine(Context.CurrentDirectory, "lppanet.dll"))
+                        = new List<PropertyInfo>(Assembly.LoadFile(Path.Combine(Context.CurrentDirectory, "Lppanet.dll"))
                         .GetType(RCWType).GetProperties());
                     foreach (PropertyInfo info in infos)
                     {

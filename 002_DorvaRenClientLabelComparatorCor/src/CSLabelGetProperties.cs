@@ -253,7 +253,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         private UpToDateBidirectionalIterator<LabelObjectChange> GetDocumentExtendedProperties(UpToDateBidirectionalIterator<LabelObjectChange> changes)
         {
-            LabelObject labelObject = new CSExtDocPropsLabelObject(_firstDoc);
+            LabelObject labelObject = new CSExtDocPropsLabelObject(_firstDoc.LppaDocument);
 
             LabelObjectChange change = new LabelObjectChange(ChangeType.Deletion, labelObject, null);
 
@@ -264,7 +264,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         private UpToDateBidirectionalIterator<LabelObjectChange> GetStatisticsProperties(UpToDateBidirectionalIterator<LabelObjectChange> changes)
         {
-            LabelObject labelObject = new CSStatisticsLabelObject(_firstDoc);
+            LabelObject labelObject = new CSStatisticsLabelObject(_firstDoc.LppaDocument);
 
             LabelObjectChange change = new LabelObjectChange(ChangeType.Deletion, labelObject, null);
 

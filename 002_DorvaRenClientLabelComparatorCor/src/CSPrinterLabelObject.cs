@@ -61,9 +61,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             var res = new PropertyGridList();
 
-            // Display checks for Tkx.Lppa.Printer while comparison checks for CSPrinter, so one
-            // type can pass one method and return nothing from the other.
-            var nativePrinter = nativeObject as Tkx.Lppa.Printer;
+            var nativePrinter = nativeObject as CSPrinter;
 
             if (nativePrinter == null)
                 return res;

@@ -299,8 +299,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         public void Render(Graphics surface)
         {
             surface.DrawImage(
-                           System.Drawing.Image.FromFile(
-                           "D:\\projects\\LAS\\DorvaRen.Client.LabelComparator\\DorvaRen.Client.LabelComparator.UI\\rftagImage.jpg"),
+                           Localization.CoreResources.CoreResources.rftagimage,
                            this.Left,
                            this.Top,
                            this.Width,
@@ -489,10 +488,10 @@ namespace DorvaRen.Client.LabelComparator.Core
             float w = this.Width * 100f / this.LabelWidth;
             float h = this.Height * 100f / this.LabelHeight;
 
-            float x = surface.VisibleClipBounds.Width * xPercent;
-            float y = surface.VisibleClipBounds.Height * yPercent;
-            float width = surface.VisibleClipBounds.Width * w;
-            float height = surface.VisibleClipBounds.Height * h;
+            float x = surface.VisibleClipBounds.Width * xPercent / 100f;
+            float y = surface.VisibleClipBounds.Height * yPercent / 100f;
+            float width = surface.VisibleClipBounds.Width * w / 100f;
+            float height = surface.VisibleClipBounds.Height * h / 100f;
 
             return new Rectangle((int)x, (int)y, (int)width, (int)height);
 

@@ -1,0 +1,4 @@
+namespace DorvaRen.Common.Localization
+{
+    // The common library's localization namespace; the core imports it but takes no type from it.
+}
