@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 
 namespace DorvaRen.Client.LabelComparator.Core
@@ -14,10 +13,6 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public Background(Tkx.Lppa.Background background)
         {
-            if (background == null)
-            {
-                throw new ArgumentNullException(nameof(background));
-            }
             color = background.Color;
             picture = background.Picture;
         }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -16,10 +15,6 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public Font(Tkx.Lppa.FontDisp font)
         {
-            if (font == null)
-            {
-                throw new ArgumentNullException(nameof(font));
-            }
             name = font.Name;
             size = font.Size;
             bold = font.Bold;

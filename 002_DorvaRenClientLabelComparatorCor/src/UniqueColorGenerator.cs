@@ -27,10 +27,6 @@ namespace DorvaRen.Client.LabelComparator.Core
         /// </summary>
         public Color NextColor(List<Color> usedColors)
         {
-            if (usedColors == null)
-            {
-                throw new ArgumentNullException(nameof(usedColors));
-            }
 
             var used = new HashSet<int>(usedColors.Select(c => c.ToArgb()));
             used.Add(Color.Black.ToArgb());

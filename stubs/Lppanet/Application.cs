@@ -2,6 +2,7 @@
 // It does not reproduce any real product: a plain application that opens label files of the stand-in's own
 // XML format (see LabelReader.cs).
 
+using System.Collections.Generic;
 using System.IO;
 
 namespace Tkx.Lppa
@@ -91,6 +92,7 @@ namespace Tkx.Lppa
     {
         private readonly string folder;
         private readonly Application application = new Application();
+        private readonly HashSet<string> checkedOut = new HashSet<string>();
 
         public LabelArchive(string folder)
         {
@@ -103,11 +105,24 @@ namespace Tkx.Lppa
             return true;
         }
 
-        /// <summary>Opens Path.Combine(folder, path) like Documents.Open; version and readOnly change nothing here.</summary>
+        /// <summary>
+        /// Opens Path.Combine(folder, path) like Documents.Open; version and readOnly change nothing here. A label
+        /// stays checked out until its document is closed, and a second checkout of it meanwhile gives null.
+        /// </summary>
         public Document CheckOut(string path, int version, bool readOnly)
         {
-            string fileName = this.folder == null || path == null ? null : Path.Combine(this.folder, path);
-            return this.application.OpenLabel(fileName);
+            string fileName = this.folder == null || path == null ? null : Path.GetFullPath(Path.Combine(this.folder, path));
+            if (fileName == null || this.checkedOut.Contains(fileName))
+            {
+                return null;
+            }
+            Document document = this.application.OpenLabel(fileName);
+            if (document != null)
+            {
+                this.checkedOut.Add(fileName);
+                document.Closed = () => this.checkedOut.Remove(fileName);
+            }
+            return document;
         }
     }
 }

@@ -67,9 +67,14 @@ namespace Tkx.Lppa
             return this.Tag;
         }
 
-        /// <summary>The stand-in keeps no list of open documents and writes no files, so there is nothing to do.</summary>
+        /// <summary>Run by Close; a label checked out of the archive is released there. No file is written.</summary>
+        internal Action Closed { get; set; }
+
         public void Close(bool save)
         {
+            Action closed = this.Closed;
+            this.Closed = null;
+            closed?.Invoke();
         }
 
         /// <summary>

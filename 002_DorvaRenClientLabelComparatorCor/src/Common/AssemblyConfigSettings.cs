@@ -6,7 +6,7 @@ namespace DorvaRen.Common
 {
     /// <summary>
     /// Settings of one assembly, read once from "&lt;assembly name&gt;.json" beside the assembly
-    /// that declares T. Without that file the settings are a new T with its defaults.
+    /// that declares T. Without that file the settings are a new T.
     /// </summary>
     public static class AssemblyConfigSettings<T> where T : new()
     {
