@@ -1,108 +1,70 @@
 // Stand-in for the label-design application's .NET API (Tkx.Lppa), written from the calls of the core.
 // It does not reproduce any real product: each collection lists the document's objects of one kind, in the
-// order of DocObjects (Count and a 0-based indexer only).
+// order of DocObjects or Variables (Count and a 0-based indexer only).
 
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Tkx.Lppa.Collections
 {
-    public class Texts
+    /// <summary>The items of one kind out of a list of objects or variables, in their order.</summary>
+    public class ObjectsOfKind<T>
     {
-        private readonly List<Text> items;
+        private readonly List<T> items;
 
+        internal ObjectsOfKind(IEnumerable<object> objects)
+        {
+            this.items = objects.OfType<T>().ToList();
+        }
+
+        public int Count
+        {
+            get { return this.items.Count; }
+        }
+
+        public T this[int index]
+        {
+            get { return this.items[index]; }
+        }
+    }
+
+    public class Texts : ObjectsOfKind<Text>
+    {
         internal Texts(List<DocObject> objects)
+            : base(objects)
         {
-            this.items = objects.FindAll(item => item is Text).ConvertAll(item => (Text)item);
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public Text this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
-    public class Barcodes
+    public class Barcodes : ObjectsOfKind<Barcode>
     {
-        private readonly List<Barcode> items;
-
         internal Barcodes(List<DocObject> objects)
+            : base(objects)
         {
-            this.items = objects.FindAll(item => item is Barcode).ConvertAll(item => (Barcode)item);
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public Barcode this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
-    public class Images
+    public class Images : ObjectsOfKind<ImageObject>
     {
-        private readonly List<ImageObject> items;
-
         internal Images(List<DocObject> objects)
+            : base(objects)
         {
-            this.items = objects.FindAll(item => item is ImageObject).ConvertAll(item => (ImageObject)item);
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public ImageObject this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
-    public class Shapes
+    public class Shapes : ObjectsOfKind<Shape>
     {
-        private readonly List<Shape> items;
-
         internal Shapes(List<DocObject> objects)
+            : base(objects)
         {
-            this.items = objects.FindAll(item => item is Shape).ConvertAll(item => (Shape)item);
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public Shape this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
-    public class OLEObjects
+    public class OLEObjects : ObjectsOfKind<OLEObject>
     {
-        private readonly List<OLEObject> items;
-
         internal OLEObjects(List<DocObject> objects)
+            : base(objects)
         {
-            this.items = objects.FindAll(item => item is OLEObject).ConvertAll(item => (OLEObject)item);
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public OLEObject this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 }

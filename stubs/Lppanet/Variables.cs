@@ -3,6 +3,7 @@
 // label file. Form and database variables are Free objects whose DataSource is DS_FORM / DS_DATABASE.
 
 using System.Collections.Generic;
+using Tkx.Lppa.Collections;
 
 namespace Tkx.Lppa
 {
@@ -13,8 +14,8 @@ namespace Tkx.Lppa
         internal Variables(List<Variable> variables)
         {
             this.variables = variables;
-            this.Formulas = new Formulas(variables.FindAll(item => item is Formula).ConvertAll(item => (Formula)item));
-            this.Dates = new Dates(variables.FindAll(item => item is DateTime).ConvertAll(item => (DateTime)item));
+            this.Formulas = new Formulas(variables);
+            this.Dates = new Dates(variables);
         }
 
         public int Count
@@ -41,43 +42,19 @@ namespace Tkx.Lppa
         public Dates Dates { get; }
     }
 
-    public class Formulas
+    public class Formulas : ObjectsOfKind<Formula>
     {
-        private readonly List<Formula> items;
-
-        internal Formulas(List<Formula> items)
+        internal Formulas(List<Variable> variables)
+            : base(variables)
         {
-            this.items = items;
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public Formula this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
-    public class Dates
+    public class Dates : ObjectsOfKind<DateTime>
     {
-        private readonly List<DateTime> items;
-
-        internal Dates(List<DateTime> items)
+        internal Dates(List<Variable> variables)
+            : base(variables)
         {
-            this.items = items;
-        }
-
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
-        public DateTime this[int index]
-        {
-            get { return this.items[index]; }
         }
     }
 
