@@ -18,9 +18,7 @@ namespace DorvaRen.Common.Helpers
             using (var stream = new MemoryStream(bytes))
             using (var image = Image.FromStream(stream))
             {
-                var copy = new Bitmap(image);
-                copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                return copy;
+                return new Bitmap(image);
             }
         }
 
