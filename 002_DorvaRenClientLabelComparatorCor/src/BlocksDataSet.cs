@@ -5,58 +5,18 @@ namespace DorvaRen.Client.LabelComparator.Core
 {
     /// <summary>
     /// Typed data set of the blocks of an RF tag: one row per block, followed by one row per field
-    /// of that block. Every column holds display text.
+    /// of that block. Every column holds display text; an unset column reads as null.
     /// </summary>
     public class BlocksDataSet : DataSet
     {
-        public const string BlocksTableName = "Blocks";
-
-        public BlocksDataSet()
-        {
-            DataSetName = "BlocksDataSet";
-            Tables.Add(new BlocksDataTable());
-        }
-
-        public BlocksDataTable Blocks
-        {
-            get { return Tables[BlocksTableName] as BlocksDataTable; }
-        }
-
         public class BlocksDataTable : DataTable
         {
             public BlocksDataTable()
-                : base(BlocksTableName)
             {
                 foreach (string columnName in new[] { "Index", "Type", "Value", "Format", "DataSource", "Access", "Lock", "Verify" })
                 {
                     Columns.Add(columnName, typeof(string));
                 }
-            }
-
-            // Looked up by name, so a table built by Clone or Copy finds its own columns.
-            public DataColumn IndexColumn
-            {
-                get { return Columns["Index"]; }
-            }
-
-            public DataColumn TypeColumn
-            {
-                get { return Columns["Type"]; }
-            }
-
-            public DataColumn ValueColumn
-            {
-                get { return Columns["Value"]; }
-            }
-
-            public DataColumn FormatColumn
-            {
-                get { return Columns["Format"]; }
-            }
-
-            public DataColumn DataSourceColumn
-            {
-                get { return Columns["DataSource"]; }
             }
 
             public DataColumn AccessColumn
@@ -84,11 +44,6 @@ namespace DorvaRen.Client.LabelComparator.Core
                 Rows.Add(row);
             }
 
-            protected override DataTable CreateInstance()
-            {
-                return new BlocksDataTable();
-            }
-
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new BlocksRow(builder);
@@ -102,71 +57,57 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public class BlocksRow : DataRow
         {
-            private readonly BlocksDataTable blocksTable;
-
             internal BlocksRow(DataRowBuilder builder)
                 : base(builder)
             {
-                blocksTable = (BlocksDataTable)Table;
             }
 
             public string Index
             {
-                get { return GetText(blocksTable.IndexColumn); }
-                set { SetText(blocksTable.IndexColumn, value); }
+                get { return this["Index"] as string; }
+                set { this["Index"] = (object)value ?? DBNull.Value; }
             }
 
             public string Type
             {
-                get { return GetText(blocksTable.TypeColumn); }
-                set { SetText(blocksTable.TypeColumn, value); }
+                get { return this["Type"] as string; }
+                set { this["Type"] = (object)value ?? DBNull.Value; }
             }
 
             public string Value
             {
-                get { return GetText(blocksTable.ValueColumn); }
-                set { SetText(blocksTable.ValueColumn, value); }
+                get { return this["Value"] as string; }
+                set { this["Value"] = (object)value ?? DBNull.Value; }
             }
 
             public string Format
             {
-                get { return GetText(blocksTable.FormatColumn); }
-                set { SetText(blocksTable.FormatColumn, value); }
+                get { return this["Format"] as string; }
+                set { this["Format"] = (object)value ?? DBNull.Value; }
             }
 
             public string DataSource
             {
-                get { return GetText(blocksTable.DataSourceColumn); }
-                set { SetText(blocksTable.DataSourceColumn, value); }
+                get { return this["DataSource"] as string; }
+                set { this["DataSource"] = (object)value ?? DBNull.Value; }
             }
 
             public string Access
             {
-                get { return GetText(blocksTable.AccessColumn); }
-                set { SetText(blocksTable.AccessColumn, value); }
+                get { return this["Access"] as string; }
+                set { this["Access"] = (object)value ?? DBNull.Value; }
             }
 
             public string Lock
             {
-                get { return GetText(blocksTable.LockColumn); }
-                set { SetText(blocksTable.LockColumn, value); }
+                get { return this["Lock"] as string; }
+                set { this["Lock"] = (object)value ?? DBNull.Value; }
             }
 
             public string Verify
             {
-                get { return GetText(blocksTable.VerifyColumn); }
-                set { SetText(blocksTable.VerifyColumn, value); }
-            }
-
-            // An unset column holds DBNull; it reads as null.
-            private string GetText(DataColumn column)
-            {
-                return this[column] as string;
-            }
-
-            private void SetText(DataColumn column, string value)
-            {
-                this[column] = (object)value ?? DBNull.Value;
+                get { return this["Verify"] as string; }
+                set { this["Verify"] = (object)value ?? DBNull.Value; }
             }
         }
     }
