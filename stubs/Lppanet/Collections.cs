@@ -10,7 +10,7 @@ namespace Tkx.Lppa.Collections
     /// <summary>The items of one kind out of a list of objects or variables, in their order.</summary>
     public class ObjectsOfKind<T>
     {
-        private readonly List<T> items;
+        protected readonly List<T> items;
 
         internal ObjectsOfKind(IEnumerable<object> objects)
         {

@@ -6,13 +6,11 @@ using Tkx.Lppa.Collections;
 
 namespace Tkx.Lppa
 {
-    public class DocObjects
+    public class DocObjects : ObjectsOfKind<DocObject>
     {
-        private readonly List<DocObject> objects;
-
         internal DocObjects(List<DocObject> objects)
+            : base(objects)
         {
-            this.objects = objects;
             this.Texts = new Texts(objects);
             this.Barcodes = new Barcodes(objects);
             this.Images = new Images(objects);
@@ -20,21 +18,10 @@ namespace Tkx.Lppa
             this.OLEObjects = new OLEObjects(objects);
         }
 
-        public int Count
-        {
-            get { return this.objects.Count; }
-        }
-
-        /// <summary>0-based, in the label's order.</summary>
-        public DocObject this[int index]
-        {
-            get { return this.objects[index]; }
-        }
-
         /// <summary>The first object of that name (ordinal), or null.</summary>
         public DocObject this[string name]
         {
-            get { return this.objects.Find(item => string.Equals(item.Name, name, System.StringComparison.Ordinal)); }
+            get { return this.items.Find(item => string.Equals(item.Name, name, System.StringComparison.Ordinal)); }
         }
 
         public Texts Texts { get; }

@@ -7,32 +7,19 @@ using Tkx.Lppa.Collections;
 
 namespace Tkx.Lppa
 {
-    public class Variables
+    public class Variables : ObjectsOfKind<Variable>
     {
-        private readonly List<Variable> variables;
-
         internal Variables(List<Variable> variables)
+            : base(variables)
         {
-            this.variables = variables;
             this.Formulas = new Formulas(variables);
             this.Dates = new Dates(variables);
-        }
-
-        public int Count
-        {
-            get { return this.variables.Count; }
-        }
-
-        /// <summary>0-based, in the label's order.</summary>
-        public Variable this[int index]
-        {
-            get { return this.variables[index]; }
         }
 
         /// <summary>The first variable of that name (ordinal), or null.</summary>
         public Variable this[string name]
         {
-            get { return this.variables.Find(item => string.Equals(item.Name, name, System.StringComparison.Ordinal)); }
+            get { return this.items.Find(item => string.Equals(item.Name, name, System.StringComparison.Ordinal)); }
         }
 
         /// <summary>The Formula variables.</summary>
