@@ -85,11 +85,8 @@ namespace DorvaRen.Client.LabelComparator.Core
                 {
                     case "Type":
                         return DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Barcode;
-                    // All three properties are read through the alignment enum. A value matching
-                    // none of the four names shows as its own text.
+                    // A value matching none of the four alignment names shows as its own text.
                     case "HRAlignment":
-                    case "Symbology":
-                    case "CheckMode":
                         switch ((Tkx.Lppa.Alignment)propertyValue)
                         {
                             case Tkx.Lppa.Alignment.LEFT_ALIGNED:
@@ -141,6 +138,8 @@ namespace DorvaRen.Client.LabelComparator.Core
                             default:
                                 return base.convertProperty(propertyName, propertyValue);
                         }
+                    case "Symbology":
+                    case "CheckMode":
                     case "HRCheckCharacter":
                         return propertyValue.ToString();
                     // These sizes are stored in hundredths and shown with two decimals in the

@@ -55,8 +55,8 @@ namespace DorvaRen.Client.LabelComparator.Core
         protected override object convertProperty(string propertyName, object propertyValue)
         {
             // The base conversion runs first. The date-specific names below apply only when the
-            // base hands back text equal to the raw value. If the base did change the value, the
-            // raw value's text is returned, not the base result.
+            // base hands back text equal to the raw value. If the base did change the value, its
+            // result is returned.
             if (base.convertProperty(propertyName, propertyValue).ToString() == propertyValue.ToString())
             {
                 switch (propertyName)
@@ -109,7 +109,7 @@ namespace DorvaRen.Client.LabelComparator.Core
                         return base.convertProperty(propertyName, propertyValue);
                 }
             }
-            return propertyValue.ToString();
+            return base.convertProperty(propertyName, propertyValue);
         }
         /// <summary>
         /// Draws nothing, so selecting this object leaves the preview unchanged.

@@ -72,9 +72,8 @@ namespace DorvaRen.Client.LabelComparator.Core
             thisObjChangedPropList = new PropertyGridList();
             objToCompareChangedPropList = new PropertyGridList();
 
-            // Only seven indices are compared, so the eighth property shown by GetProperties never
-            // appears as a difference.
-            int[] propsOrder = { 4, 5, 6, 1, 2, 3, 7 };
+            // The same eight indices, in the same order, as GetProperties shows.
+            int[] propsOrder = { 4, 5, 6, 1, 2, 3, 7, 8 };
 
             for (int i = 0; i < propsOrder.Length; ++i)
             {
@@ -86,9 +85,8 @@ namespace DorvaRen.Client.LabelComparator.Core
                     var thisProp = ((DocumentProperties)nativeObject)[propsOrder[i]];
                     var objProp = ((DocumentProperties)(objToCompare.NativeObject))[propsOrder[i]];
 
-                    // Equals on the boxed values, so a null value on this side throws and is
-                    // skipped by the catch.
-                    if (!thisProp.Value.Equals(objProp.Value))
+                    // A null value on one side differs from a value on the other.
+                    if (!Equals(thisProp.Value, objProp.Value))
                     {
                         thisObjChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(thisProp.Name), thisProp.Value, true, true));
                         objToCompareChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(objProp.Name), objProp.Value, true, true));

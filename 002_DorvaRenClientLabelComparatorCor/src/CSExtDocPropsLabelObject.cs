@@ -131,16 +131,16 @@ namespace DorvaRen.Client.LabelComparator.Core
 
                         foreach (var typeProp in typeProps)
                         {
-                            // One row pair is added per differing member, so a Background with
-                            // three changed members appears three times with the same whole
-                            // values.
-                            if (!typeProp.GetValue(val1, null).ToString().Equals(typeProp.GetValue(val2, null).ToString()))
+                            // One row pair is added for the first differing member, since each row
+                            // shows the whole Background; a null member reads as empty text.
+                            if (!Convert.ToString(typeProp.GetValue(val1, null)).Equals(Convert.ToString(typeProp.GetValue(val2, null))))
                             {
                                 thisObjChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(prop.Name),
                                                                               convertProperty(prop.Name, prop.GetValue(nativeObject, null)), true, true));
 
                                 objToCompareChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(prop.Name),
                                                                 convertProperty(prop.Name, prop.GetValue(objToCompare.NativeObject, null)), true, true));
+                                break;
                             }
                         }
                     }

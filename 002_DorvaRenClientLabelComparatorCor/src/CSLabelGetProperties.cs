@@ -105,7 +105,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             // GetLabelProperties call.
             if (_firstDoc == null || _firstDoc.LppaDocument == null)
             {
-                throw new LabelIsCheckedOutOrDamagedOrMissingException(_firstLabel.Path);
+                throw new LabelIsCheckedOutOrDamagedOrMissingException(_firstLabel?.Path);
             }
 
             // A last error of 14 from the application is reported as OldCodesoftException rather
@@ -397,7 +397,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             Document labelDocument = null;
             // The shared application's open options are remembered here and restored after the
-            // open. This way the forced values below do not outlast this call.
+            // open, also when it fails. This way the forced values below do not outlast this call.
             bool currentOptionsLoadPrinter = CSApplication.Instance.Application.Options.LoadPrinter;
             bool currentOptionsLoadPrinterSetup = CSApplication.Instance.Application.Options.LoadPrinterSetup;
             bool currentOptionsDoNotDisplayWarning = CSApplication.Instance.Application.Options.DoNotDisplayWarning;
@@ -409,32 +409,37 @@ namespace DorvaRen.Client.LabelComparator.Core
             CSApplication.Instance.Application.Options.LoadPrinterSetup = true;
             CSApplication.Instance.Application.Options.DoNotDisplayWarning = true;
             CSApplication.Instance.Application.Options.OpenReadOnly = true;
-            if (label is LALabelAccessor laccessor)
+            try
             {
-                if (CSApplication.Instance.LabelArchive != null)
+                if (label is LALabelAccessor laccessor)
                 {
-                    labelDocument = CSApplication.Instance.LabelArchive.CheckOut(laccessor.Path, 0, true);
-                    laccessor.Document = labelDocument; // Is required, otherwise Disposing issues.
+                    if (CSApplication.Instance.LabelArchive != null)
+                    {
+                        labelDocument = CSApplication.Instance.LabelArchive.CheckOut(laccessor.Path, 0, true);
+                        laccessor.Document = labelDocument; // Is required, otherwise Disposing issues.
+                    }
+                    else
+                    {
+                        throw new NotSupportedException(CoreResources.NonSupportedExceptionGetLabelDetailsLAClientNull);
+                    }
+                }
+
+                else if (IOHelper.IsPathValidAndRooted(label.Path) && File.Exists(label.Path))
+                {
+                    labelDocument = CSApplication.Instance.Application.Documents.Open(label.Path, true);
                 }
                 else
                 {
-                    throw new NotSupportedException(CoreResources.NonSupportedExceptionGetLabelDetailsLAClientNull);
+                    throw new NotSupportedException(CoreResources.NonSupportedExceptionGetLabelDetailsLabelPathNotValid);
                 }
             }
-
-            else if (IOHelper.IsPathValidAndRooted(label.Path) && File.Exists(label.Path))
+            finally
             {
-                labelDocument = CSApplication.Instance.Application.Documents.Open(label.Path, true);
+                CSApplication.Instance.Application.Options.LoadPrinter = currentOptionsLoadPrinter;
+                CSApplication.Instance.Application.Options.LoadPrinterSetup = currentOptionsLoadPrinterSetup;
+                CSApplication.Instance.Application.Options.DoNotDisplayWarning = currentOptionsDoNotDisplayWarning;
+                CSApplication.Instance.Application.Options.OpenReadOnly = currentOptionsOpenReadOnly;
             }
-            else
-            {
-                throw new NotSupportedException(CoreResources.NonSupportedExceptionGetLabelDetailsLabelPathNotValid);
-            }
-
-            CSApplication.Instance.Application.Options.LoadPrinter = currentOptionsLoadPrinter;
-            CSApplication.Instance.Application.Options.LoadPrinterSetup = currentOptionsLoadPrinterSetup;
-            CSApplication.Instance.Application.Options.DoNotDisplayWarning = currentOptionsDoNotDisplayWarning;
-            CSApplication.Instance.Application.Options.OpenReadOnly = currentOptionsOpenReadOnly;
             return new DocumentWrapper(labelDocument, ScreenResolution);
         }
 

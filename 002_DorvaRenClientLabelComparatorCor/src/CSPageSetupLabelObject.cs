@@ -140,9 +140,7 @@ namespace DorvaRen.Client.LabelComparator.Core
                 }
                 return base.convertProperty(propertyName, propertyValue);
             }
-            // When the base conversion changed the value, its result is replaced by the raw text
-            // rather than returned.
-            return propertyValue.ToString();
+            return base.convertProperty(propertyName, propertyValue);
         }
 
         public override void Draw(Graphics surface, Color color, float selectionBorderWidth)

@@ -108,12 +108,11 @@ namespace DorvaRen.Client.LabelComparator.Core
             {
                 try
                 {
-                    // A property null on either side is skipped, so a value appearing only on one
-                    // label is not reported.
-                    if (NotDisplayedFields.Contains(prop.Name) || prop.GetValue(nativeObject, null) == null || prop.GetValue(objToCompare.NativeObject, null) == null)
+                    // A property null on one side only is reported as changed.
+                    if (NotDisplayedFields.Contains(prop.Name))
                         continue;
 
-                    if (!prop.GetValue(nativeObject, null).Equals(prop.GetValue(objToCompare.NativeObject, null)))
+                    if (!Equals(prop.GetValue(nativeObject, null), prop.GetValue(objToCompare.NativeObject, null)))
                     {
                         thisObjChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(prop.Name),
                                                                       prop.GetValue(nativeObject, null), true, true));

@@ -65,9 +65,9 @@ namespace DorvaRen.Client.LabelComparator.Core
             switch (propertyID)
             {
                 case RfTagPropertyType.rftagDataIsVisible:
-                    // Zero maps to "False", any other integer to "True"; the value must be a boxed
-                    // int or the cast throws.
-                    convertedValue = ((int)propertyValue == 0 ? false : true).ToString();
+                    // Zero maps to "False", any other integer to "True"; a value that is not an int,
+                    // such as the text shown for a missing value, is shown as it is.
+                    convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
                     break;
                 case RfTagPropertyType.rftagErrorCode:
                     // Error codes are matched on their text form; unknown codes are shown as they
@@ -89,10 +89,10 @@ namespace DorvaRen.Client.LabelComparator.Core
                     }
                     break;
                 case RfTagPropertyType.rftagFlowReadDataFormat:
-                    convertedValue = ((int)propertyValue == 0 ? false : true).ToString();
+                    convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
                     break;
                 case RfTagPropertyType.rftagFormatFileIsTempo:
-                    convertedValue = ((int)propertyValue == 0 ? false : true).ToString();
+                    convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
                     break;
                 case RfTagPropertyType.rftagModelClass:
                     // Model classes outside the listed codes are shown as raw text.
@@ -298,12 +298,15 @@ namespace DorvaRen.Client.LabelComparator.Core
         ///<param name="surface">Graphics surface</param>
         public void Render(Graphics surface)
         {
-            surface.DrawImage(
-                           Localization.CoreResources.CoreResources.rftagimage,
-                           this.Left,
-                           this.Top,
-                           this.Width,
-                           this.Height);
+            using (Image rftagImage = Localization.CoreResources.CoreResources.rftagimage)
+            {
+                surface.DrawImage(
+                               rftagImage,
+                               this.Left,
+                               this.Top,
+                               this.Width,
+                               this.Height);
+            }
         }
 
         /// <summary>
@@ -327,7 +330,10 @@ namespace DorvaRen.Client.LabelComparator.Core
             float w = (float)(rf.Width + extra + selectionBorderWidth);
             float h = (float)(rf.Height + extra + selectionBorderWidth);
 
-            surface.DrawRectangle(new System.Drawing.Pen(color, selectionBorderWidth), x - extra, y - extra, w, h);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(color, selectionBorderWidth))
+            {
+                surface.DrawRectangle(pen, x - extra, y - extra, w, h);
+            }
 
         }
         #endregion overload CSLabelObject
@@ -457,17 +463,18 @@ namespace DorvaRen.Client.LabelComparator.Core
             {
                 RfTagProperty rftagProperty = rfTag.GetProperty(i);
 
-                // A null value is replaced on the native property itself with the localized
-                // Undefined text, so later reads of that property see the text.
-                if (rftagProperty.Value == null)
+                // A null value is shown as the localized Undefined text; the native property keeps
+                // its null.
+                object value = rftagProperty.Value;
+                if (value == null)
                 {
-                    rftagProperty.Value = CoreResources.Undefined;
+                    value = CoreResources.Undefined;
                 }
                 // Properties without a localized name are skipped, so only named properties reach
                 // the grid.
                 if (CoreResources.ResourceManager.GetString(((RfTagPropertyType)rftagProperty.ID).ToString()) != null)
                 {
-                    pgl.Add(new CustomProperty(CoreResources.ResourceManager.GetString(((RfTagPropertyType)rftagProperty.ID).ToString()), convertPropertyByID((RfTagPropertyType)rftagProperty.ID, rftagProperty.Value), true, true));
+                    pgl.Add(new CustomProperty(CoreResources.ResourceManager.GetString(((RfTagPropertyType)rftagProperty.ID).ToString()), convertPropertyByID((RfTagPropertyType)rftagProperty.ID, value), true, true));
                 }
             }
             return pgl;
@@ -515,7 +522,8 @@ namespace DorvaRen.Client.LabelComparator.Core
             Rectangle realRfTagRectangle = RealRfTagRectangle(gl);
             // The placeholder image is stretched to the computed tag rectangle before it is drawn,
             // so DrawImageUnscaled then places it at its final size.
-            System.Drawing.Bitmap rftagBmp = new System.Drawing.Bitmap(Image.FromHbitmap(Localization.CoreResources.CoreResources.rftagimage.GetHbitmap())
+            Image rftagImage = Localization.CoreResources.CoreResources.rftagimage;
+            System.Drawing.Bitmap rftagBmp = new System.Drawing.Bitmap(rftagImage
                                                                     , realRfTagRectangle.Width, realRfTagRectangle.Height);
             gl.DrawImageUnscaled(rftagBmp, new Rectangle(realRfTagRectangle.Left, realRfTagRectangle.Top, realRfTagRectangle.Width, realRfTagRectangle.Height));
 
@@ -526,6 +534,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             bitmap.Save(tempFile);
 
             gl.Dispose();
+            rftagImage.Dispose();
             rftagBmp.Dispose();
             bitmap.Dispose();
 

@@ -100,9 +100,7 @@ namespace DorvaRen.Client.LabelComparator.Core
                         return base.convertProperty(propertyName, propertyValue);
                 }
             }
-            // When the base changed the value, the raw value's text is returned, not the base
-            // result.
-            return propertyValue.ToString();
+            return base.convertProperty(propertyName, propertyValue);
         }
 
         /// <summary>

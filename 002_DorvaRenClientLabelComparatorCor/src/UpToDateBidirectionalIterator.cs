@@ -100,9 +100,12 @@ namespace DorvaRen.Client.LabelComparator.Core
         /// <param name="item"></param>
         public void AddBeforeCurrent(T item)
         {
-            // Inserting before the leading sentinel would put the item outside the bracketed
-            // range.
-            list.AddBefore(currentNode, item);
+            // On the leading sentinel the item goes right after it, so it stays inside the bracketed
+            // range and the next MoveNext lands on it.
+            if (currentNode == first)
+                list.AddAfter(first, item);
+            else
+                list.AddBefore(currentNode, item);
         }
 
         /// <summary>

@@ -145,7 +145,8 @@ namespace Tkx.Lppa
 
         public Alignment HRAlignment { get; internal set; }
 
-        public Alignment CheckMode { get; internal set; }
+        /// <summary>The check character mode, a number.</summary>
+        public int CheckMode { get; internal set; }
 
         public HumanReadablePosition HRPosition { get; internal set; }
 

@@ -44,10 +44,10 @@
 // Missing attributes get plain defaults: 0, false, "", an enum's first member; except Visible and Printable true,
 // BackMode 1 (transparent), NumColors 16777216, Background Color 0xFFFFFF, Font Arial 10, a variable's Length the length
 // of its Value, a block's Index its position among the blocks.
-// RfTag property values: rftagDataIsVisible, rftagFlowReadDataFormat, rftagFormatFileIsTempo, rftagLeft, rftagTop,
-// rftagWidth and rftagHeight are ints (0 when missing or not a number); rftagErrorCode, rftagModelClass,
-// rftagBlockFormat, rftagDataLength, rftagDataBackColor and rftagDataForeColor are ints when they are numbers;
-// every other value is a string ("" when missing).
+// RfTag property values: null when the Value attribute is missing; rftagDataIsVisible, rftagFlowReadDataFormat,
+// rftagFormatFileIsTempo, rftagLeft, rftagTop, rftagWidth and rftagHeight are ints (0 when not a number);
+// rftagErrorCode, rftagModelClass, rftagBlockFormat, rftagDataLength, rftagDataBackColor and rftagDataForeColor are
+// ints when they are numbers; every other value is a string.
 
 using System;
 using System.Collections.Generic;
@@ -268,8 +268,12 @@ namespace Tkx.Lppa
 
         private static object PropertyValue(RfTagPropertyType id, string text)
         {
+            if (text == null)
+            {
+                return null;
+            }
             object number = null;
-            bool isNumber = text != null && TryConvert(text, typeof(int), out number);
+            bool isNumber = TryConvert(text, typeof(int), out number);
             if (Array.IndexOf(IntProperties, id) >= 0)
             {
                 object flag;
@@ -277,13 +281,13 @@ namespace Tkx.Lppa
                 {
                     return number;
                 }
-                return text != null && TryConvert(text, typeof(bool), out flag) ? ((bool)flag ? 1 : 0) : 0;
+                return TryConvert(text, typeof(bool), out flag) ? ((bool)flag ? 1 : 0) : 0;
             }
             if (isNumber && Array.IndexOf(NumericCodeProperties, id) >= 0)
             {
                 return number;
             }
-            return text ?? string.Empty;
+            return text;
         }
 
         /// <summary>Sets each property that has a setter and is named like an attribute; other attributes are ignored.</summary>

@@ -80,9 +80,10 @@ namespace Tkx.Lppa
 
         /// <summary>
         /// A boxed int for rftagDataIsVisible, rftagFlowReadDataFormat, rftagFormatFileIsTempo, rftagLeft, rftagTop,
-        /// rftagWidth, rftagHeight (thousandths of the unit) and for the numeric codes; a string otherwise.
+        /// rftagWidth, rftagHeight (thousandths of the unit) and for the numeric codes; a string otherwise; null when
+        /// not set.
         /// </summary>
-        public object Value { get; set; }
+        public object Value { get; }
     }
 
     public class RfTagBlock

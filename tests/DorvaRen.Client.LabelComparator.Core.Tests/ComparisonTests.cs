@@ -13,7 +13,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
     {
         private const string Objects = @"<Format LabelWidth='100000' LabelHeight='50000' SupportType='LabelGap'/>
   <Text Name='T' Left='10000' Value='Widget'><Font Name='Arial' Size='12'/></Text><Text Name='Same' Value='same'/>
-  <Barcode Name='B' Symbology='lppxEAN13' Ratio='25'/><Image Name='I' NumColors='2'/><Ellipse Name='E' LineWidth='50'/>
+  <Barcode Name='B' Symbology='lppxEAN13' CheckMode='1' Ratio='25'/><Image Name='I' NumColors='2'/><Ellipse Name='E' LineWidth='50'/>
   <Free Name='F' Prompt='p1'/><Form Name='Fo' Required='true'/><Database Name='D' Value='x'/><Counter Name='C' Increment='1'/>
   <Date Name='Dt' OffsetUnit='OFF_DAY'/><Formula Name='Fm' Expression='a'/><TableLookup Name='Tl' TableName='P'/>";
 
@@ -80,14 +80,14 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
         [Fact]
         public void GetDifferentProperties_GivesOneRowPairPerDifferingShownValue_AndNothingForEqualObjects()
         {
-            string second = Objects.Replace("Left='10000'", "Left='12500'").Replace("Size='12'", "Size='14'").Replace("'25'", "'30'")
+            string second = Objects.Replace("Left='10000'", "Left='12500'").Replace("Size='12'", "Size='14'").Replace("CheckMode='1'", "CheckMode='2'").Replace("'25'", "'30'")
                 .Replace("NumColors='2'", "NumColors='16'").Replace("'50'", "'75'").Replace("p1", "p2").Replace("'true'", "'false'")
                 .Replace("Value='x'", "Value='y'").Replace("Increment='1'", "Increment='2'").Replace("OFF_DAY", "OFF_MONTH")
                 .Replace("'a'", "'b'").Replace("'P'", "'Q'").Replace("LabelGap", "Continuous");
             var expected = new Dictionary<string, string>
             {
                 { "T", "Font=Arial, 12, Regular>Arial, 14, Regular; Left=10>12.5; X=10>12.5" },
-                { "B", "Ratio=2.5>3.0" }, { "I", "NumColors=Monochrome>16 colors" }, { "E", "LineWidth=0.50>0.75" },
+                { "B", "CheckMode=1>2; Ratio=2.5>3.0" }, { "I", "NumColors=Monochrome>16 colors" }, { "E", "LineWidth=0.50>0.75" },
                 { "F", "Prompt=p1>p2" }, { "Fo", "Required=True>False" }, { "D", "Value=x>y" }, { "C", "Increment=1>2" },
                 { "Dt", "OffsetUnit=Day>Month" }, { "Fm", "Expression=a>b" }, { "Tl", "TableName=P>Q" },
                 { "PageSetup", "SupportType=Label gap>Continuous" },
@@ -101,23 +101,23 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
         }
 
         [Fact]
-        public void DocumentProperties_CompareTheFirstSevenInDisplayOrder_NotTheRevisionNumber()
+        public void DocumentProperties_CompareAllEightInDisplayOrder()
         {
             const string first = "<DocumentProperty Name='Title' Value='A'/><DocumentProperty Name='Author' Value='Anna'/>"
                 + "<DocumentProperty Name='Keywords' Value='k1'/><DocumentProperty Name='LastAuthor' Value='x'/><DocumentProperty Name='RevisionNumber' Value='1'/>";
             string second = first.Replace("'A'", "'B'").Replace("k1", "k2").Replace("'x'", "'y'").Replace("'1'", "'2'");
-            Assert.Equal("Keywords=k1>k2; Title=A>B; Last saved by=x>y", Diff(first, second, "MainDocumentProperties"));
+            Assert.Equal("Keywords=k1>k2; Title=A>B; Last saved by=x>y; Revision number=1>2", Diff(first, second, "MainDocumentProperties"));
         }
 
         [Fact]
-        public void ExtendedProperties_GiveARowPairPerDifferingBackgroundMember_AndForOtherSettings()
+        public void ExtendedProperties_GiveOneRowPairForADifferingBackground_AndForOtherSettings()
         {
             using (CSLabelGetProperties c1 = TestLabels.NewComparator())
             using (CSLabelGetProperties c2 = TestLabels.NewComparator())
             {
                 LabelObject first = Find(Open(c1, "<Background Color='0xFFFFE0'/>"), "ExtendedDocumentProperties");
                 LabelObject second = Find(Open(c2, "<Background Color='0xFFFFFF' Picture='p.bmp'/>", 8), "ExtendedDocumentProperties");
-                Assert.Equal("Background=#FFFFE0>#FFFFFF, p.bmp; Background=#FFFFE0>#FFFFFF, p.bmp; Version=9>8", Diff(first, second));
+                Assert.Equal("Background=#FFFFE0>#FFFFFF, p.bmp; Version=9>8", Diff(first, second));
             }
         }
 
@@ -147,6 +147,18 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
             Assert.Equal("Model=UHF>HF; Frequency=868 kHz>915 kHz; ISO=180>291; Language=English>German; Measure system=Millimeter>Inch; "
                 + "Memory=512>1024; Key=00AF>Undefined; Error code=No action>Printer in error; Data is visible=True>False; Tag ID=Undefined>E200",
                 Diff(Tag, second, "RfTag"));
+        }
+
+        [Fact]
+        public void RfTag_AValueNotSet_IsShownAsUndefinedAndComparedAsEmpty_WithoutChangingTheTag()
+        {
+            string unset = Tag.Replace("'rftagDataIsVisible' Value='1'", "'rftagDataIsVisible'").Replace("ID='rftagKey' Value='00AF'", "ID='rftagKey'");
+            With(labels =>
+            {
+                LabelObject tag = Find(labels[0], "RfTag");
+                Assert.Contains(tag.GetProperties(), p => p.Name == "Data is visible" && "Undefined".Equals(p.Value));
+                Assert.Equal("Key=>00AF; Data is visible=>True", Diff(tag, Find(labels[1], "RfTag")));
+            }, unset, Tag);
         }
 
         [Fact]

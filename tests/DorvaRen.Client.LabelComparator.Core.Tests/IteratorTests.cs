@@ -68,6 +68,12 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
             Assert.True(iterator.IsEmpty);
             Assert.True(iterator.IsBeforeFirst);
             Assert.Empty(iterator.GetList());
+
+            iterator = Iterator("b");
+            iterator.AddBeforeCurrent(new Item { Name = "a" });
+            Assert.Equal("a,b", Names(iterator));
+            Assert.True(iterator.MoveNext());
+            Assert.Equal("a", iterator.Current.Name);
         }
 
         [Fact]

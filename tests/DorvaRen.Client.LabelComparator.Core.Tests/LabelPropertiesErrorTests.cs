@@ -35,6 +35,8 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
                 LabelIsCheckedOutOrDamagedOrMissingException damaged
                     = Assert.Throws<LabelIsCheckedOutOrDamagedOrMissingException>(() => Open(comparator, new LabelAccessorBase(unreadable)));
                 Assert.Contains(unreadable, damaged.Message);
+                Tkx.Lppa.Options options = CSApplication.Instance.Application.Options;
+                Assert.False(options.LoadPrinter || options.LoadPrinterSetup || options.DoNotDisplayWarning || options.OpenReadOnly);
                 Assert.Throws<OldCodesoftException>(() => Open(comparator, new LabelAccessorBase(TestLabels.Write(Small, 11))));
 
                 Open(comparator, new LabelAccessorBase(TestLabels.Write(Small)));

@@ -8,9 +8,9 @@ namespace DorvaRen.Client.LabelComparator.Core.Report
         public static string GetImageFilePathForReport(CsImageFormat imageFormat)
         {
             string imgExt = GetImageFileExtension(imageFormat);
-            // Names are unique to the millisecond; two calls in the same millisecond get the same
-            // path.
-            return Path.Combine(Path.GetTempPath(), "img_" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss_fff") + '.' + imgExt);
+            // The time stamp is followed by a new Guid, so two calls in the same millisecond get
+            // different paths.
+            return Path.Combine(Path.GetTempPath(), "img_" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss_fff") + '_' + Guid.NewGuid().ToString("N") + '.' + imgExt);
         }
 
         public static string GetImageFileExtension(CsImageFormat imageFormat)
