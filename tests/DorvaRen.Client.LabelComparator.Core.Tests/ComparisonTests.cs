@@ -236,6 +236,18 @@ namespace DorvaRen.Client.LabelComparator.Core.Tests
                         || (p.Y == 98 || p.Y == 141) && p.X >= 198 && p.X <= 301 ? Color.Blue : Color.White));
                 }
 
+                // Render draws the tag's image in label units: 100 mm at 4 pixels a millimetre.
+                using (Bitmap surface = new Bitmap(400, 200))
+                {
+                    using (Graphics g = Graphics.FromImage(surface))
+                    {
+                        g.Clear(Color.Red);
+                        g.ScaleTransform(0.004f, 0.004f);
+                        tag.Render(g);
+                    }
+                    Assert.Equal(new[] { Color.White.ToArgb(), Color.Red.ToArgb() }, new[] { surface.GetPixel(250, 120).ToArgb(), surface.GetPixel(100, 50).ToArgb() });
+                }
+
                 string labelImage = Path.Combine(Path.GetTempPath(), "label_" + Guid.NewGuid().ToString("N") + ".png");
                 using (Bitmap red = new Bitmap(400, 200))
                 {
