@@ -65,6 +65,8 @@ namespace DorvaRen.Client.LabelComparator.Core
             switch (propertyID)
             {
                 case RfTagPropertyType.rftagDataIsVisible:
+                case RfTagPropertyType.rftagFlowReadDataFormat:
+                case RfTagPropertyType.rftagFormatFileIsTempo:
                     // Zero maps to "False", any other integer to "True"; a value that is not an int,
                     // such as the text shown for a missing value, is shown as it is.
                     convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
@@ -87,12 +89,6 @@ namespace DorvaRen.Client.LabelComparator.Core
                             convertedValue = propertyValue.ToString();
                             break;
                     }
-                    break;
-                case RfTagPropertyType.rftagFlowReadDataFormat:
-                    convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
-                    break;
-                case RfTagPropertyType.rftagFormatFileIsTempo:
-                    convertedValue = propertyValue is int ? ((int)propertyValue == 0 ? false : true).ToString() : propertyValue.ToString();
                     break;
                 case RfTagPropertyType.rftagModelClass:
                     // Model classes outside the listed codes are shown as raw text.
