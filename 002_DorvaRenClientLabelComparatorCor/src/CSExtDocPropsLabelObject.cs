@@ -109,9 +109,8 @@ namespace DorvaRen.Client.LabelComparator.Core
                     // compared member by member below instead.
                     if (!prop.Name.Equals("Background"))
                     {
-                        // A null value on this side throws and the catch drops that property from
-                        // the differences.
-                        if (!prop.GetValue(nativeObject, null).Equals(prop.GetValue(objToCompare.NativeObject, null)))
+                        // A null value on one side differs from a value on the other.
+                        if (!Equals(prop.GetValue(nativeObject, null), prop.GetValue(objToCompare.NativeObject, null)))
                         {
                             thisObjChangedPropList.Add(new CustomProperty(CoreResources.ResourceManager.GetString(prop.Name),
                                 convertProperty(prop.Name, prop.GetValue(nativeObject, null)), true, true));
@@ -153,7 +152,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             // The enum and Background mappings apply only when the base conversion left the text
             // unchanged, so a base conversion always wins.
-            if (base.convertProperty(propertyName, propertyValue).ToString() == propertyValue.ToString())
+            if (Convert.ToString(base.convertProperty(propertyName, propertyValue)) == Convert.ToString(propertyValue))
             {
                 switch (propertyName)
                 {
