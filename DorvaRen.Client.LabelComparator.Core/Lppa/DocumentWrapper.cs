@@ -20,7 +20,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
   {
     private const int MaxDocPreviewImageDimensionPixels = 3000;
     private bool _isReplacedVariableValuesWithX;
-    private bool _isMadeUnvisibleNonPrintableObjects;
+    private bool _isMadeInvisibleNonPrintableObjects;
     private List<VariableValues> _variablesToReplaceWithX;
     private List<string> _originallyVisibleNonPrintableObjects;
     private List<string> _variablesExceptFormulas;
@@ -35,7 +35,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
     /// Drops the document reference when the wrapper is finalized; the document itself is not
     /// closed here.
     /// </summary>
-    ~DocumentWrapper() => this.LppaDocument = (Tkx.Lppa.Document) null;
+    ~DocumentWrapper() => this.LppaDocument = null;
 
     public Tkx.Lppa.Document LppaDocument { get; private set; }
 
@@ -92,15 +92,15 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
         heightInches /= 25.4f;
       }
       SizeF sizeF = new SizeF(widthInches * this.ScreenResolution.DpiX * scalingPercent / 100f, heightInches * this.ScreenResolution.DpiY * scalingPercent / 100f);
-      float maxDimension = System.Math.Max(sizeF.Width, sizeF.Height);
+      float maxDimension = Math.Max(sizeF.Width, sizeF.Height);
       // Scales the request down in proportion. Example: a 10 x 4 inch label at 96 DPI and 400%
       // gives 3840 px wide, so the scaling becomes 400 * 3000 / 3840 = 312.5, which
       // Convert.ToInt32 rounds to banker's 312.
-      if (maxDimension > (float) MaxDocPreviewImageDimensionPixels)
+      if (maxDimension > MaxDocPreviewImageDimensionPixels)
       {
-        newScalingPercent = System.Convert.ToInt32(scalingPercent * MaxDocPreviewImageDimensionPixels / maxDimension);
-        if (DorvaRen.Common.Logger.IsInfoEnabled)
-          DorvaRen.Common.Logger.Info($"Preview image scaling {scalingPercent}% for document {this.Name} (width={widthInches} inch, height={heightInches} inch) is too large. Fixed to new scaling {newScalingPercent}%");
+        newScalingPercent = Convert.ToInt32(scalingPercent * MaxDocPreviewImageDimensionPixels / maxDimension);
+        if (Logger.IsInfoEnabled)
+          Logger.Info($"Preview image scaling {scalingPercent}% for document {this.Name} (width={widthInches} inch, height={heightInches} inch) is too large. Fixed to new scaling {newScalingPercent}%");
       }
       else
         newScalingPercent = scalingPercent;
@@ -128,7 +128,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
         for (int index = 0; index < this.LppaDocument.DocObjects.Barcodes.Count; ++index)
         {
           Tkx.Lppa.Barcode barcode = this.LppaDocument.DocObjects.Barcodes[index];
-          if (barcode != null && ((Tkx.Lppa.DrawObject) barcode).Visible && !string.IsNullOrEmpty(((Tkx.Lppa.DrawPlugin) barcode).DataSourceNames))
+          if (barcode != null && barcode.Visible && !string.IsNullOrEmpty(barcode.DataSourceNames))
           {
             foreach (string sourceName in barcode.GetDataSourceNames())
             {
@@ -136,17 +136,12 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
               if (variable != null)
               {
                 string xxxRepresentation;
-                string str;
                 // A symbology with a fixed length in the table uses that length; otherwise the
                 // length follows the barcode's current value, capped like all placeholders.
                 if (!BarcodeHelper.BarcodesValueLength.ContainsKey(barcode.Symbology))
-                {
-                  str = new string('1', this.GetXxxValueLength(((Tkx.Lppa.Barcode) barcode).Value.Length));
-                  xxxRepresentation = str;
-                }
+                  xxxRepresentation = new string('1', this.GetXxxValueLength(barcode.Value.Length));
                 else
-                  str = new string('1', BarcodeHelper.BarcodesValueLength[barcode.Symbology]);
-                xxxRepresentation = str;
+                  xxxRepresentation = new string('1', BarcodeHelper.BarcodesValueLength[barcode.Symbology]);
                 // Formula variables are never overwritten. Instead, the plain variables their
                 // expression references are excluded from the 'X' pass, so the barcode fed by the
                 // formula keeps its input values.
@@ -154,10 +149,10 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
                 {
                   // The original value is recorded only the first time a name is seen, so a
                   // variable shared by two barcodes is not recorded twice.
-                  if (!this._variablesToReplaceWithX.Any<VariableValues>((Func<VariableValues, bool>) (x => x.ValiableName.Equals(variable.Name))))
+                  if (!this._variablesToReplaceWithX.Any(x => x.VariableName.Equals(variable.Name)))
                     this._variablesToReplaceWithX.Add(new VariableValues()
                     {
-                      ValiableName = variable.Name,
+                      VariableName = variable.Name,
                       ValueOriginal = variable.Value,
                       ValueXXX = xxxRepresentation
                     });
@@ -182,7 +177,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
         for (int index = 0; index < this.LppaDocument.DocObjects.Images.Count; ++index)
         {
           Tkx.Lppa.ImageObject image = this.LppaDocument.DocObjects.Images[index];
-          if (image != null && ((Tkx.Lppa.DrawObject) image).Visible && !string.IsNullOrEmpty(((Tkx.Lppa.DrawPlugin) image).DataSourceNames))
+          if (image != null && image.Visible && !string.IsNullOrEmpty(image.DataSourceNames))
           {
             foreach (string sourceName in image.GetDataSourceNames())
             {
@@ -214,10 +209,10 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
           if (variable != null && !variableNamesToExclude.Contains(variable.Name))
           {
             string xxxRepresentation = new string('X', this.GetXxxValueLength(variable.Length));
-            if (!this._variablesToReplaceWithX.Any<VariableValues>((Func<VariableValues, bool>) (x => x.ValiableName.Equals(variable.Name))))
+            if (!this._variablesToReplaceWithX.Any(x => x.VariableName.Equals(variable.Name)))
               this._variablesToReplaceWithX.Add(new VariableValues()
               {
-                ValiableName = variable.Name,
+                VariableName = variable.Name,
                 ValueOriginal = variable.Value,
                 ValueXXX = xxxRepresentation
               });
@@ -229,7 +224,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
       {
         foreach (VariableValues variableValues in this._variablesToReplaceWithX)
         {
-          Tkx.Lppa.Variable variable = this.LppaDocument.Variables[variableValues.ValiableName];
+          Tkx.Lppa.Variable variable = this.LppaDocument.Variables[variableValues.VariableName];
           if (variable != null)
             variable.Value = variableValues.ValueXXX;
         }
@@ -250,7 +245,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
     private List<string> GetFormulaVariables(string formulaName)
     {
       Tkx.Lppa.Formula formula = this.LppaDocument.Variables.Formulas.FindByName(formulaName);
-      return this.VariablesExceptFormulas.Where<string>((Func<string, bool>) (x => formula.Expression.Contains("{" + x + "}"))).ToList<string>();
+      return this.VariablesExceptFormulas.Where(x => formula.Expression.Contains("{" + x + "}")).ToList();
     }
 
     /// <summary>
@@ -285,7 +280,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
         return;
       foreach (VariableValues variableValues in this._variablesToReplaceWithX)
       {
-        Tkx.Lppa.Variable variable = this.LppaDocument.Variables[variableValues.ValiableName];
+        Tkx.Lppa.Variable variable = this.LppaDocument.Variables[variableValues.VariableName];
         if (variable != null)
           variable.Value = variableValues.ValueOriginal;
       }
@@ -298,11 +293,11 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
     /// </summary>
     public void ShowNonPrintableObjects()
     {
-      if (!this._isMadeUnvisibleNonPrintableObjects)
+      if (!this._isMadeInvisibleNonPrintableObjects)
         return;
-      foreach (string printableObject in this._originallyVisibleNonPrintableObjects)
-        this.LppaDocument.DocObjects[printableObject].Visible = true;
-      this._isMadeUnvisibleNonPrintableObjects = false;
+      foreach (string nonPrintableObject in this._originallyVisibleNonPrintableObjects)
+        this.LppaDocument.DocObjects[nonPrintableObject].Visible = true;
+      this._isMadeInvisibleNonPrintableObjects = false;
     }
 
     /// <summary>
@@ -311,7 +306,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
     /// </summary>
     public void HideNonPrintableObjects()
     {
-      if (this._isMadeUnvisibleNonPrintableObjects)
+      if (this._isMadeInvisibleNonPrintableObjects)
         return;
       if (this._originallyVisibleNonPrintableObjects == null)
       {
@@ -329,16 +324,16 @@ namespace DorvaRen.Client.LabelComparator.Core.Lppa
       }
       else
       {
-        foreach (string printableObject in this._originallyVisibleNonPrintableObjects)
-          this.LppaDocument.DocObjects[printableObject].Visible = false;
+        foreach (string nonPrintableObject in this._originallyVisibleNonPrintableObjects)
+          this.LppaDocument.DocObjects[nonPrintableObject].Visible = false;
       }
-      this._isMadeUnvisibleNonPrintableObjects = true;
+      this._isMadeInvisibleNonPrintableObjects = true;
     }
   }
 
   public class VariableValues
   {
-    public string ValiableName { get; set; }
+    public string VariableName { get; set; }
 
     public string ValueOriginal { get; set; }
 

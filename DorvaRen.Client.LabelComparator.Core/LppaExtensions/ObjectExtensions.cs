@@ -10,7 +10,7 @@ namespace DorvaRen.Client.LabelComparator.Core.LppaExtensions
   /// </summary>
   public static class BarcodeExt
   {
-    public static List<string> GetDataSourceNames(this Tkx.Lppa.Barcode barcode) => CSHelper.GetDataSourceNames(((Tkx.Lppa.DrawPlugin) barcode).DataSourceNames);
+    public static List<string> GetDataSourceNames(this Tkx.Lppa.Barcode barcode) => CSHelper.GetDataSourceNames(barcode.DataSourceNames);
   }
 
   public static class DatesExt
@@ -25,7 +25,7 @@ namespace DorvaRen.Client.LabelComparator.Core.LppaExtensions
         if (dates[index].Name.Equals(dateName, StringComparison.OrdinalIgnoreCase))
           return dates[index];
       }
-      return (Tkx.Lppa.DateTime) null;
+      return null;
     }
   }
 
@@ -42,13 +42,13 @@ namespace DorvaRen.Client.LabelComparator.Core.LppaExtensions
         if (formulas[index].Name.Equals(formulaName, StringComparison.OrdinalIgnoreCase))
           return formulas[index];
       }
-      return (Tkx.Lppa.Formula) null;
+      return null;
     }
   }
 
   public static class ImageObjectExt
   {
-    public static List<string> GetDataSourceNames(this Tkx.Lppa.ImageObject image) => CSHelper.GetDataSourceNames(((Tkx.Lppa.DrawPlugin) image).DataSourceNames);
+    public static List<string> GetDataSourceNames(this Tkx.Lppa.ImageObject image) => CSHelper.GetDataSourceNames(image.DataSourceNames);
   }
 
   public static class LabelArchiveExt
@@ -72,14 +72,14 @@ namespace DorvaRen.Client.LabelComparator.Core.LppaExtensions
         // For any other measure system, the enum value is looked up by number in GraphicsUnit, so
         // the returned name comes from that enum rather than from the measure-system enum.
         default:
-          return Enum.GetName(typeof (GraphicsUnit), (object) options.MeasureSystem);
+          return Enum.GetName(typeof (GraphicsUnit), options.MeasureSystem);
       }
     }
   }
 
   public static class TextExt
   {
-    public static List<string> GetDataSourceNames(this Tkx.Lppa.Text text) => CSHelper.GetDataSourceNames(((Tkx.Lppa.DrawPlugin) text).DataSourceNames);
+    public static List<string> GetDataSourceNames(this Tkx.Lppa.Text text) => CSHelper.GetDataSourceNames(text.DataSourceNames);
   }
 
   public static class VariablesExt
@@ -95,7 +95,7 @@ namespace DorvaRen.Client.LabelComparator.Core.LppaExtensions
         if (variables[index].Name.Equals(varName, StringComparison.OrdinalIgnoreCase))
           return variables[index];
       }
-      return (Tkx.Lppa.Variable) null;
+      return null;
     }
   }
 }
