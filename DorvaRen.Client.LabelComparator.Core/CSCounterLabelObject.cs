@@ -30,7 +30,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             get
             {
                 // Throws InvalidCastException when the native object is not a Counter.
-                return ((Variable)(Counter)nativeObject).Name;
+                return ((Counter)nativeObject).Name;
             }
         }
 
@@ -38,8 +38,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             get
             {
-                // Appends to the base list, with the same repeated-append risk as any shared list
-                // from the base.
+                // Appends to the base list.
                 var list = base.NotDisplayedFields;
                 list.Add("_Value");
                 return list;

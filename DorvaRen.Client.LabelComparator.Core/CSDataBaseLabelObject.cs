@@ -31,7 +31,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             get
             {
-                return ((Variable)(Free)nativeObject).Name;
+                return ((Free)nativeObject).Name;
             }
         }
 

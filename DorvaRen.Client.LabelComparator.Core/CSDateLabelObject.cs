@@ -35,7 +35,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public override string ObjectName
         {
-            get { return ((Tkx.Lppa.Variable)(Tkx.Lppa.DateTime)nativeObject).Name; }
+            get { return ((Tkx.Lppa.DateTime)nativeObject).Name; }
         }
 
         /// <summary>

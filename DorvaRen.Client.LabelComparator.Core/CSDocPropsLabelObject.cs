@@ -47,16 +47,15 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             var res = new PropertyGridList();
 
-            // Display order of the indexed properties; the loop reads exactly eight entries, so
-            // this array must keep at least eight items or the index throws.
+            // Display order of the indexed properties.
             int[] propsOrder = { 4, 5, 6, 1, 2, 3, 7, 8 };
 
-            for (int i = 0; i < 8; ++i)
+            for (int i = 0; i < propsOrder.Length; ++i)
             {
                 // No try/catch here, unlike the comparison: a missing index or a native object
                 // that is not DocumentProperties throws out of GetProperties.
-                var tmp = ((DocumentProperties)nativeObject)[propsOrder[i]];
-                res.Add(new CustomProperty(CoreResources.ResourceManager.GetString(tmp.Name), tmp.Value, true, true));
+                var docProp = ((DocumentProperties)nativeObject)[propsOrder[i]];
+                res.Add(new CustomProperty(CoreResources.ResourceManager.GetString(docProp.Name), docProp.Value, true, true));
             }
 
             return res;

@@ -14,12 +14,12 @@ namespace DorvaRen.Client.LabelComparator.Core
     /// </summary>
     public class CSExtDocPropsLabelObject : CSLabelObject
     {
-        private List<string> _dispalyedFields;
+        private List<string> _displayedFields;
         public CSExtDocPropsLabelObject(object nativeObject) : base(nativeObject)
         {
             // Whitelist of reflected property names; a name not matching a public property of the
             // native type is silently never shown or compared.
-            _dispalyedFields = new List<string>
+            _displayedFields = new List<string>
             {
                 "WindowsGraphicalEmulation",
                 "IsResolutionIndependentWysiwyg",
@@ -53,7 +53,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         protected List<string> DisplayedFields
         {
-            get { return _dispalyedFields; }
+            get { return _displayedFields; }
         }
 
         public override PropertyGridList GetProperties()

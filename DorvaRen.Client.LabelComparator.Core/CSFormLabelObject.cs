@@ -31,7 +31,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public override string ObjectName
         {
-            get { return ((Tkx.Lppa.Variable)(Tkx.Lppa.Free)nativeObject).Name; }
+            get { return ((Tkx.Lppa.Free)nativeObject).Name; }
         }
 
         /// <summary>

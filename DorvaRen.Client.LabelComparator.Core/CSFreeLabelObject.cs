@@ -30,7 +30,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             get
             {
                 // Throws InvalidCastException when the native object is not a Free.
-                return ((Variable)(Free)nativeObject).Name;
+                return ((Free)nativeObject).Name;
             }
         }
 
@@ -38,8 +38,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         {
             get
             {
-                // Adds to the list the base returns; if the base hands back a shared list, the
-                // names are appended again on every read.
+                // Adds to the list the base returns.
                 var list = base.NotDisplayedFields;
                 list.Add("_Value");
                 list.Add("DataSource");

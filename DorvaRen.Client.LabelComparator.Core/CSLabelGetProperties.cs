@@ -411,12 +411,12 @@ namespace DorvaRen.Client.LabelComparator.Core
             CSApplication.Instance.Application.Options.OpenReadOnly = true;
             try
             {
-                if (label is LALabelAccessor laccessor)
+                if (label is LALabelAccessor laLabelAccessor)
                 {
                     if (CSApplication.Instance.LabelArchive != null)
                     {
-                        labelDocument = CSApplication.Instance.LabelArchive.CheckOut(laccessor.Path, 0, true);
-                        laccessor.Document = labelDocument; // Is required, otherwise Disposing issues.
+                        labelDocument = CSApplication.Instance.LabelArchive.CheckOut(laLabelAccessor.Path, 0, true);
+                        laLabelAccessor.Document = labelDocument; // Is required, otherwise Disposing issues.
                     }
                     else
                     {

@@ -11,12 +11,12 @@ namespace DorvaRen.Client.LabelComparator.Core
     /// </summary>
     public class CSPrinterLabelObject : CSLabelObject
     {
-        private List<string> _notDispalyedFields;
+        private List<string> _notDisplayedFields;
         public CSPrinterLabelObject(object nativeObject) : base(nativeObject)
         {
             // Names excluded from display and comparison, mostly back references and large name
             // lists.
-            _notDispalyedFields = new List<string>
+            _notDisplayedFields = new List<string>
             {
                 "Application",
                 "CheckPrinter",
@@ -54,7 +54,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         protected override List<string> NotDisplayedFields
         {
-            get { return _notDispalyedFields; }
+            get { return _notDisplayedFields; }
         }
 
         public override PropertyGridList GetProperties()
@@ -102,7 +102,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             if (nativePrinter == null || objPrinter == null)
                 return;
 
-            var props = (nativeObject as CSPrinter).GetType().GetProperties();
+            var props = nativePrinter.GetType().GetProperties();
 
             foreach (var prop in props)
             {

@@ -15,8 +15,6 @@ namespace DorvaRen.Client.LabelComparator.Core
     /// </summary>
     public class CSRfTagLabelObject : CSLabelObject
     {
-        private static List<RfTagPropertyType> propertiesIDList = new List<RfTagPropertyType>();
-
         private INode parentNode;
         
         /// <summary>
@@ -294,7 +292,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         ///<param name="surface">Graphics surface</param>
         public void Render(Graphics surface)
         {
-            using (Image rftagImage = Localization.CoreResources.CoreResources.rftagimage)
+            using (Image rftagImage = CoreResources.rftagimage)
             {
                 surface.DrawImage(
                                rftagImage,
@@ -321,10 +319,10 @@ namespace DorvaRen.Client.LabelComparator.Core
             // amount plus the pen width, so it is drawn around the tag and not over it.
             float extra = 2;
 
-            float x = (float)(rf.Left);
-            float y = (float)(rf.Top);
-            float w = (float)(rf.Width + extra + selectionBorderWidth);
-            float h = (float)(rf.Height + extra + selectionBorderWidth);
+            float x = rf.Left;
+            float y = rf.Top;
+            float w = rf.Width + extra + selectionBorderWidth;
+            float h = rf.Height + extra + selectionBorderWidth;
 
             using (System.Drawing.Pen pen = new System.Drawing.Pen(color, selectionBorderWidth))
             {
@@ -518,7 +516,7 @@ namespace DorvaRen.Client.LabelComparator.Core
             Rectangle realRfTagRectangle = RealRfTagRectangle(gl);
             // The placeholder image is stretched to the computed tag rectangle before it is drawn,
             // so DrawImageUnscaled then places it at its final size.
-            Image rftagImage = Localization.CoreResources.CoreResources.rftagimage;
+            Image rftagImage = CoreResources.rftagimage;
             System.Drawing.Bitmap rftagBmp = new System.Drawing.Bitmap(rftagImage
                                                                     , realRfTagRectangle.Width, realRfTagRectangle.Height);
             gl.DrawImageUnscaled(rftagBmp, new Rectangle(realRfTagRectangle.Left, realRfTagRectangle.Top, realRfTagRectangle.Width, realRfTagRectangle.Height));

@@ -33,9 +33,9 @@ namespace DorvaRen.Client.LabelComparator.Core
                         // 1 is transparent and 2 is opaque. Other numbers go through the base.
                         switch ((int)propertyValue)
                         {
-                            case 1:
+                            case (int)Tkx.Lppa.BackgroundMode.TRANSPARENT:
                                 return DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Transparent;
-                            case 2:
+                            case (int)Tkx.Lppa.BackgroundMode.OPAQUE_BK:
                                 return DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Opaque;
                             default:
                                 return base.convertProperty(propertyName, propertyValue);

@@ -33,7 +33,7 @@ namespace DorvaRen.Client.LabelComparator.Core
 
         public override string ObjectName
         {
-            get { return ((Tkx.Lppa.Variable)(Tkx.Lppa.TableLookup)nativeObject).Name; }
+            get { return ((Tkx.Lppa.TableLookup)nativeObject).Name; }
         }
 
         /// <summary>

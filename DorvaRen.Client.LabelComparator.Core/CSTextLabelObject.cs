@@ -99,9 +99,9 @@ namespace DorvaRen.Client.LabelComparator.Core
                         // numbers go back through the base.
                         switch ((int)propertyValue)
                         {
-                            case 1:
+                            case (int)Tkx.Lppa.BackgroundMode.TRANSPARENT:
                                 return DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Transparent;
-                            case 2:
+                            case (int)Tkx.Lppa.BackgroundMode.OPAQUE_BK:
                                 return DorvaRen.Client.LabelComparator.Core.Localization.CoreResources.CoreResources.Opaque;
                             default:
                                 return base.convertProperty(propertyName, propertyValue);

@@ -28,12 +28,12 @@ namespace DorvaRen.Client.LabelComparator.Core
 
             // Counts the levels climbed, so the same number of ChildA steps brings the walk back
             // down to the same depth.
-            var max = 1;
+            var stepsDown = 1;
             Current = Current.Parent;
             while (Current.Parent != null && Current == Current.Parent.ChildB)
             {
                 Current = Current.Parent;
-                max++;
+                stepsDown++;
             }
             if (Current.Parent != null)
             {
@@ -43,9 +43,9 @@ namespace DorvaRen.Client.LabelComparator.Core
             {
                 // Reaching the root means the level is finished, so one extra step down starts the
                 // next, deeper level.
-                max++;
+                stepsDown++;
             }
-            for (int i = 0; i < max; i++)
+            for (int i = 0; i < stepsDown; i++)
             {
                 Current = Current.ChildA;
             }

@@ -212,7 +212,7 @@ namespace DorvaRen.Client.LabelComparator.Core
         }
 
         /// <summary>
-        /// Get all the elements that are in MyList
+        /// Get all the elements that are in the list
         /// </summary>
         public IList<T> GetList()
         {

@@ -231,7 +231,7 @@ namespace DorvaRen.Client.LabelComparator.Core.Report
             {
                 var variable = _firstDoc.Variables[i];
                 // Exact, case-sensitive name match.
-                if (!allObjDataSources.Any(lo => lo.Equals(variable.Name)))
+                if (!allObjDataSources.Any(name => name.Equals(variable.Name)))
                 {
                     result.Add(new LabelDataSource { Name = variable.Name, Type = variable.DataSource });
                 }
