@@ -3,6 +3,9 @@ using System.IO;
 
 namespace DorvaRen.Client.LabelComparator.Core.Report
 {
+    /// <summary>
+    /// Defaults are all on except landscape orientation and export to a separate file.
+    /// </summary>
     public class LabelObjectsReportFormattingOptions : IReportFormattingOptions
     {
         public bool PageOrientationLandscape { get; set; }
@@ -12,9 +15,6 @@ namespace DorvaRen.Client.LabelComparator.Core.Report
         public bool IncludeTextLabelObject { get; set; } = true;
         public bool IncludeBarcodeLabelObject { get; set; } = true;
         public bool IncludeImageLabelObject { get; set; } = true;
-        /// <summary>
-        /// Defaults are all on except landscape orientation and export to a separate file.
-        /// </summary>
         public bool ReplaceVariableValuesWithX { get; set; } = true;
         public bool IncludeOnlyValidNotExpiredLabelsInFinalState { get; set; } = true;
         public bool IncludeUnusedDataSources { get; set; } = true;
